@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+using System.Linq;
+using FortranCodeNavCore.Fortran.Parser;
+using VSIntegration;
+
+namespace FortranCodeNavCore
+{
+    public class FortranCodeNavCore
+    {
+        private static readonly string[] DefinitionKeywords = { "program", "module", "subroutine", "function" };
+        private readonly VisualStudioIDE ide;
+
+        public FortranCodeNavCore(VisualStudioIDE ide, Version version)
+        {
+            this.ide = ide;
+            ide.AddCommand("GoToDefinition", "Go To Fortran Definition " + version, GoToDefinition);
+        }
+
+        /// Moves the caret to the first statement of the active file that defines the selected name.
+        private void GoToDefinition()
+        {
+            var name = ide.SelectedText.Trim().ToLowerInvariant();
+            var definition = FortranParser.Parse(File.ReadAllText(ide.ActiveDocumentPath)).FirstOrDefault(s =>
+                s.Elements[0] != "end" && Enumerable.Range(1, s.Elements.Count - 1).Any(i =>
+                    s.Elements[i] == name && DefinitionKeywords.Contains(s.Elements[i - 1])));
+            if (definition != null)
+            {
+                ide.MoveCaretTo(definition.BeginOffset);
+            }
+        }
+    }
+}
