@@ -17,7 +17,7 @@ public class GoToDefinitionTests
     [Fact]
     public void HostLoadsTheAddInAndGoesToDefinitions()
     {
-        File.WriteAllText(file, "! function greet\ninteger function square(x)\n\n  square = x * x\nend function square\n  SUBROUTINE &\n  Greet(name)\n");
+        File.WriteAllText(file, "! function greet\ninteger function square(x)\n\n  square = x * x\nend function square\nprint *, \"!\" // &\n\"?\"\n  SUBROUTINE &\n  Greet(name)\n");
         Assert.Equal("command: GoToDefinition: Go To Fortran Definition 1.0.0.0\nstatus: 3\ncaret: SUBROUTINE &\n", Run(" GREET "));
         Assert.EndsWith("caret: integer function square(x)\n", Run("square"));
         Assert.EndsWith("caret: not moved\n", Run("x"));

@@ -22,8 +22,8 @@ namespace FortranCodeNavCore
         {
             var name = ide.SelectedText.Trim().ToLowerInvariant();
             var definition = FortranParser.Parse(File.ReadAllText(ide.ActiveDocumentPath)).FirstOrDefault(s =>
-                s.Elements[0] != "end" && Enumerable.Range(1, s.Elements.Count - 1).Any(i =>
-                    s.Elements[i] == name && DefinitionKeywords.Contains(s.Elements[i - 1])));
+                s.Elements.FirstOrDefault() != "end" && s.Elements.Skip(1).Where((element, i) =>
+                    element == name && DefinitionKeywords.Contains(s.Elements[i])).Any());
             if (definition != null)
             {
                 ide.MoveCaretTo(definition.BeginOffset);
